@@ -1,0 +1,7 @@
+public enum LerpType
+{
+    Linear,
+    EaseIn,
+    EaseOut,
+    EaseInOut
+}

@@ -1,0 +1,5 @@
+public enum RotateRirection
+{
+    RightThenLeft,
+    LeftThenRight
+}

@@ -1,0 +1,7 @@
+// Stands in for the Unity engine: AnimationClip, only its name.
+namespace UnityEngine
+{
+    public class AnimationClip : Object
+    {
+    }
+}

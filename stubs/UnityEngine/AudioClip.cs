@@ -1,0 +1,7 @@
+// Stands in for the Unity engine: AudioClip, only its name.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+    }
+}

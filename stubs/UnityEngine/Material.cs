@@ -1,0 +1,8 @@
+// Stands in for the Unity engine: Material.
+namespace UnityEngine
+{
+    public class Material : Object
+    {
+        public Color color { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+// Stands in for the Unity engine: TextureFormat.
+namespace UnityEngine
+{
+    public enum TextureFormat
+    {
+        ARGB32
+    }
+}
