@@ -12,8 +12,7 @@ public class MovingWallController : MonoBehaviour
             render = GetComponent<Renderer>();
         }
 
-        // Random.value is in [0,1], so this branch runs only when it returns exactly 0.
-        if (Random.value <= 0)
+        if (Random.value <= 0.5f)
         {
             StartCoroutine(MoveRightFirst(limitLeft, limitRight, speed));
         }

@@ -246,7 +246,7 @@ public class PlayerController : MonoBehaviour
         }
         else
         {
-            GameManager.Instance.GameOver();
+            GameManager.Instance.Revive();
         }
     }
 
