@@ -60,7 +60,7 @@ public static class GameScene
         Add<DailyRewardManager>(Make("DailyRewardManager"));
         Add<AdManager>(Make("AdManager"), "listShowAdConfig", new List<ShowAdConfig> { new ShowAdConfig { ListInterstitialAdType = { InterstitialAdType.UnityAds } } });
 
-        var player = Make("Player", null, 0, 3, -80);
+        var player = Make("Player", null, 0, 3, -60);
         player.AddComponent<MeshFilter>();
         player.AddComponent<MeshRenderer>();
         player.AddComponent<MeshCollider>();

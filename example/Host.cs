@@ -15,6 +15,7 @@ public static class Host
 
     public static void Launch()
     {
+        FrameDriver.Quit = false;
         SceneManager.Register("Game", GameScene.Build);
         // The character screen is engine content that the scripts do not hold: a blank placeholder.
         SceneManager.Register("Character", () => { });

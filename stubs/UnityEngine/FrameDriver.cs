@@ -16,9 +16,9 @@ namespace UnityEngine
         internal static double time;
 
         /// <summary>
-        /// Set when the app exits; no frame runs after it.
+        /// Set when the app exits; no frame runs after it until the host starts it again.
         /// </summary>
-        public static bool Quit { get; internal set; }
+        public static bool Quit { get; set; }
 
         /// <summary>
         /// One frame: input, Start, trigger physics, Update, coroutines and Invoke, then the
