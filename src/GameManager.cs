@@ -275,11 +275,18 @@ public class GameManager : MonoBehaviour
             }
         }
 
-        // Every copy of this prefab is in use, so the pool grows by one. This appends at the end,
-        // so later slots may no longer line up with the round layout.
-        var pathLoop = Instantiate(listEnvironmentPathPrefab[environmentIndex].listPath[pathPrefabIndex], Vector3.zero, Quaternion.identity);
-        listEnvironmentPath[environmentIndex].listPath.Add(pathLoop);
-        pathLoop.SetActive(false);
+        // Every copy of this prefab is in use, so the pool grows at the end. Each appended slot gets
+        // the prefab its round layout names, until the slot for this prefab is filled.
+        GameObject pathLoop;
+        int slotPrefabIndex;
+        do
+        {
+            slotPrefabIndex = listEnvironmentPath[environmentIndex].listPath.Count % listEnvironmentPathPrefab[environmentIndex].listPath.Count;
+            pathLoop = Instantiate(listEnvironmentPathPrefab[environmentIndex].listPath[slotPrefabIndex], Vector3.zero, Quaternion.identity);
+            listEnvironmentPath[environmentIndex].listPath.Add(pathLoop);
+            pathLoop.SetActive(false);
+        }
+        while (slotPrefabIndex != pathPrefabIndex);
         return pathLoop;
     }
 

@@ -333,10 +333,11 @@ public class PlayerController : MonoBehaviour
         // The collider is off while blinking and comes back on with the mesh at the end.
         meshCollider.enabled = false;
         float t = 0;
+        float startTime = Time.time;
         float turn = 1;
         while (t < flashingTime)
         {
-            t += Time.deltaTime;
+            t = Time.time - startTime;
             // Alternates sign each pass, toggling visibility every 0.03 s.
             turn = turn * (-1);
             if (turn < 0)
