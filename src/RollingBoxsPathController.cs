@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 public class RollingBoxsPathController : MonoBehaviour
 {
-    [SerializeField] private RotateRirection rotateDirection;
+    [SerializeField] private RotateDirection rotateDirection;
 
     [Header("References")]
     [SerializeField] private GameObject[] rollingBoxs;
@@ -56,7 +56,7 @@ public class RollingBoxsPathController : MonoBehaviour
 
         // Sequence of 2 rolls one way, 4 back, 2 again, ending where it began. The pivot is the
         // bottom edge on the side the box rolls toward.
-        if (rotateDirection == RotateRirection.RightThenLeft)
+        if (rotateDirection == RotateDirection.RightThenLeft)
         {
             while (true)
             {

@@ -1,4 +1,4 @@
-public enum RotateRirection
+public enum RotateDirection
 {
     RightThenLeft,
     LeftThenRight
