@@ -55,14 +55,14 @@ namespace DranoVel
             GameManager.GameStateChanged -= GameManager_GameStateChanged;
         }
 
-        private void GameManager_GameStateChanged(GameState obj)
+        private void GameManager_GameStateChanged(GameState state)
         {
-            gameStateCounts.TryGetValue(obj, out int count);
+            gameStateCounts.TryGetValue(state, out int count);
             count++;
-            gameStateCounts[obj] = count;
+            gameStateCounts[state] = count;
             foreach (var config in listShowAdConfig)
             {
-                if (config.GameStateForShowingAd == obj && count % config.GameStateCountForShowingAd == 0)
+                if (config.GameStateForShowingAd == state && count % config.GameStateCountForShowingAd == 0)
                 {
                     StartCoroutine(ShowInterstitialAd(config));
                 }

@@ -94,9 +94,9 @@ public class GameManager : MonoBehaviour
 
         // Walls neither cast shadows nor use probes; other child meshes cast shadows. Every path
         // and child must have a MeshRenderer or this throws.
-        foreach (var EnvironmentPathPrefab in listEnvironmentPathPrefab)
+        foreach (var environmentPathPrefab in listEnvironmentPathPrefab)
         {
-            foreach (var path in EnvironmentPathPrefab.listPath)
+            foreach (var path in environmentPathPrefab.listPath)
             {
                 var parentRender = path.GetComponent<MeshRenderer>();
                 parentRender.lightProbeUsage = UnityEngine.Rendering.LightProbeUsage.Off;
@@ -164,8 +164,8 @@ public class GameManager : MonoBehaviour
     public void Exit()
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject _activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        _activity.Call("gameExit");
+        AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        activity.Call("gameExit");
     }
 
     public void PlayingGame()

@@ -66,17 +66,17 @@ public class PlayerController : MonoBehaviour
         GameManager.GameStateChanged -= GameManager_GameStateChanged;
     }
 
-    private void GameManager_GameStateChanged(GameState obj)
+    private void GameManager_GameStateChanged(GameState state)
     {
-        if (obj == GameState.Prepare)
+        if (state == GameState.Prepare)
         {
             PlayerPrepare();
         }
-        else if (obj == GameState.Playing)
+        else if (state == GameState.Playing)
         {
             PlayerLiving();
         }
-        else if (obj == GameState.Revive)
+        else if (state == GameState.Revive)
         {
             PlayerDie();
         }
@@ -211,7 +211,7 @@ public class PlayerController : MonoBehaviour
         // Blinks with its collider off for flashingTime, so a craft that has just started can't be
         // hit at once.
         StartCoroutine(FlashingPlayer());
-        StartCoroutine(IncreaseFowardSpeed());
+        StartCoroutine(IncreaseForwardSpeed());
     }
 
     void PlayerDie()
@@ -229,11 +229,11 @@ public class PlayerController : MonoBehaviour
     {
         if (other.CompareTag("Finish") && playerState == PlayerState.Living)
         {
-            StartCoroutine(SetGamestate());
+            StartCoroutine(SetGameState());
         }
     }
 
-    IEnumerator SetGamestate()
+    IEnumerator SetGameState()
     {
         // The screenshot is requested before the one-frame wait and before PlayerDie hides the
         // craft.
@@ -305,7 +305,7 @@ public class PlayerController : MonoBehaviour
     /// multiple passed between two frames adds nothing. With the defaults, 85 + 5 every 300 reaches
     /// 200 after 23 steps, at 6900.
     /// </summary>
-    IEnumerator IncreaseFowardSpeed()
+    IEnumerator IncreaseForwardSpeed()
     {
         // Ends on its own once the player leaves Living.
         while (playerState == PlayerState.Living)

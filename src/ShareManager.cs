@@ -51,8 +51,8 @@ public class ShareManager : MonoBehaviour
     public void NativeShare()
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject _activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        _activity.Call("shareImage", ScreenshotPath, AppUrl);
+        AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        activity.Call("shareImage", ScreenshotPath, AppUrl);
     }
 
     public void FacebookShare()

@@ -12,10 +12,10 @@ public class StaticPinesPathController : MonoBehaviour
 
     private void OnEnable()
     {
-        StartCoroutine(ScallingPines());
+        StartCoroutine(ScalingPines());
     }
 
-    private IEnumerator ScallingPines()
+    private IEnumerator ScalingPines()
     {
         yield return null;
 

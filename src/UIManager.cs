@@ -49,22 +49,22 @@ public class UIManager : MonoBehaviour
         GameManager.GameStateChanged -= GameManager_GameStateChanged;
     }
 
-    private void GameManager_GameStateChanged(GameState obj)
+    private void GameManager_GameStateChanged(GameState state)
     {
-        if (obj == GameState.GameOver)
+        if (state == GameState.GameOver)
         {
             // Invoke takes the method by name, so renaming ShowGameOverUI silently breaks this
             // call. The panel appears 0.5 s later.
             Invoke("ShowGameOverUI", 0.5f);
         }
-        if (obj == GameState.Playing)
+        if (state == GameState.Playing)
         {
             gameplayUI.SetActive(true);
             gameOverUI.SetActive(false);
             reviveUI.SetActive(false);
             rewardedCoinsControl.gameObject.SetActive(false);
         }
-        else if (obj == GameState.Revive)
+        else if (state == GameState.Revive)
         {
             // Same name-based 0.5 s delay as the game over panel.
             Invoke("ShowReviveUI", 0.5f);
@@ -144,8 +144,7 @@ public class UIManager : MonoBehaviour
     {
         // The first press ever only shows the guide and stores First=1. Later presses start the
         // game.
-        int firstText = PlayerPrefs.GetInt("First", 0);
-        if(firstText == 0)
+        if (PlayerPrefs.GetInt("First", 0) == 0)
         {
             Guide.SetActive(true);
             PlayerPrefs.SetInt("First", 1);
