@@ -53,7 +53,7 @@ public class GrowingConesPathController : MonoBehaviour
             // The starting scale is read again each cycle, so a cycle cut short by a disable
             // changes the size used later.
             var startScale = cone.localScale;
-            var endScale = new Vector3(0, 0, 0);
+            var endScale = Vector3.zero;
             while (t < scalingDownTime)
             {
                 t += Time.deltaTime;

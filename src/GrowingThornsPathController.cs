@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using System;
 
 public class GrowingThornsPathController : MonoBehaviour
 {
@@ -29,12 +28,12 @@ public class GrowingThornsPathController : MonoBehaviour
 
         foreach (var thorn in growingThorns)
         {
-            float distance = UnityEngine.Random.Range(minDistance, maxDistance);
-            Vector3 scale = Vector3.one * UnityEngine.Random.Range(minScale, maxScale);
-            float time = UnityEngine.Random.Range(minScalingTime, maxScalingTime);
+            float distance = Random.Range(minDistance, maxDistance);
+            Vector3 scale = Vector3.one * Random.Range(minScale, maxScale);
+            float time = Random.Range(minScalingTime, maxScalingTime);
             // The int overload of Random.Range excludes the max, so every entry can be picked; an
             // empty array throws.
-            LerpType lerpType = lerpTypes[UnityEngine.Random.Range(0, lerpTypes.Length)];
+            LerpType lerpType = lerpTypes[Random.Range(0, lerpTypes.Length)];
             thorn.GetComponent<ThornController>().Grow(distance, scale, time, lerpType);
         }
     }

@@ -138,7 +138,7 @@ public class PlayerController : MonoBehaviour
                     // -limitZAngle, clamped at each end.
                     if (z < limitZAngle)
                     {
-                        transform.eulerAngles += new Vector3(0, 0, (turingSpeed * Time.deltaTime));
+                        transform.eulerAngles += new Vector3(0, 0, turingSpeed * Time.deltaTime);
                     }
                     else
                     {
@@ -157,7 +157,7 @@ public class PlayerController : MonoBehaviour
                     }
                     if (z > -limitZAngle)
                     {
-                        transform.eulerAngles -= new Vector3(0, 0, (turingSpeed * Time.deltaTime));
+                        transform.eulerAngles -= new Vector3(0, 0, turingSpeed * Time.deltaTime);
                     }
                     else
                     {
@@ -177,8 +177,7 @@ public class PlayerController : MonoBehaviour
 
     void PlayerPrepare()
     {
-        this.PlayerState = PlayerState.Prepare;
-        playerState = PlayerState.Prepare;
+        PlayerState = PlayerState.Prepare;
 
         meshRender = GetComponent<MeshRenderer>();
         meshCollider = GetComponent<MeshCollider>();
@@ -203,8 +202,7 @@ public class PlayerController : MonoBehaviour
 
     void PlayerLiving()
     {
-        this.PlayerState = PlayerState.Living;
-        playerState = PlayerState.Living;
+        PlayerState = PlayerState.Living;
         meshRender.enabled = true;
         lefTrail.SetActive(true);
         rightTrail.SetActive(true);
@@ -216,8 +214,7 @@ public class PlayerController : MonoBehaviour
 
     void PlayerDie()
     {
-        this.PlayerState = PlayerState.Die;
-        playerState = PlayerState.Die;
+        PlayerState = PlayerState.Die;
         SoundManager.Instance.PlaySound(SoundManager.Instance.gameOver, true, 1);
         StartCoroutine(PlayExplodeParticle());
         meshRender.enabled = false;
@@ -253,7 +250,7 @@ public class PlayerController : MonoBehaviour
     IEnumerator PlayExplodeParticle()
     {
         playerExplode.gameObject.SetActive(true);
-        playerExplode.gameObject.transform.position = transform.position;
+        playerExplode.transform.position = transform.position;
         playerExplode.Play();
         // Hides the explosion after its start lifetime multiplier, in seconds.
         yield return new WaitForSeconds(playerExplode.main.startLifetimeMultiplier);

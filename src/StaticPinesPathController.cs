@@ -23,7 +23,7 @@ public class StaticPinesPathController : MonoBehaviour
         {
             pine.transform.localScale = Vector3.one * Random.Range(minPineScale, maxPineScale);
             // The int overload gives whole degrees from 0 to 359.
-            pine.transform.eulerAngles = new Vector3(0, UnityEngine.Random.Range(0, 360), 0);
+            pine.transform.eulerAngles = new Vector3(0, Random.Range(0, 360), 0);
         }
     }
 }

@@ -23,7 +23,7 @@ public class ThornController : MonoBehaviour
     {
         yield return null;
         // Gives each thorn a random yaw.
-        transform.localEulerAngles = Vector3.up * (Random.Range(0, 360));
+        transform.localEulerAngles = Vector3.up * Random.Range(0, 360);
         while (true)
         {
             float dis = Vector3.Distance(transform.position, PlayerController.Instance.transform.position);

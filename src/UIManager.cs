@@ -235,13 +235,13 @@ public class UIManager : MonoBehaviour
     {
         if (SoundManager.Instance.IsMuted())
         {
-            soundOnBtn.gameObject.SetActive(false);
-            soundOffBtn.gameObject.SetActive(true);
+            soundOnBtn.SetActive(false);
+            soundOffBtn.SetActive(true);
         }
         else
         {
-            soundOnBtn.gameObject.SetActive(true);
-            soundOffBtn.gameObject.SetActive(false);
+            soundOnBtn.SetActive(true);
+            soundOffBtn.SetActive(false);
         }
     }
 
@@ -249,13 +249,13 @@ public class UIManager : MonoBehaviour
     {
         if (SoundManager.Instance.IsMusicOff())
         {
-            musicOffBtn.gameObject.SetActive(true);
-            musicOnBtn.gameObject.SetActive(false);
+            musicOffBtn.SetActive(true);
+            musicOnBtn.SetActive(false);
         }
         else
         {
-            musicOffBtn.gameObject.SetActive(false);
-            musicOnBtn.gameObject.SetActive(true);
+            musicOffBtn.SetActive(false);
+            musicOnBtn.SetActive(true);
         }
     }
 
