@@ -147,9 +147,10 @@ public class RollingBoxsPathController : MonoBehaviour
     private IEnumerator DoRotate(Transform trans, Vector3 pivotPoint, Vector3 axis, float angle, float rotateTime)
     {
         isRotating = true;
-        //Sử dụng when để lập trình viên có thể tự can thiệp bắt cho nó chạy tối đa 30FPS
+        // One step a frame, 30 steps for each second of rotateTime, so the roll takes rotateTime
+        // at 30 fps.
         float tStep = Mathf.Ceil(rotateTime * 30);
-        //Angle vay quanh được tính = angle / tStep
+        // Each step turns an equal share of angle about the pivot.
         float tAngle = angle / tStep;
         for (int i = 0; i < tStep; i++)
         {
